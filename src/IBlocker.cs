@@ -1,0 +1,4 @@
+public interface IBlocker
+{
+    void ShowBlocking(bool show);
+}

@@ -1,0 +1,4 @@
+public interface ISelectable
+{
+    void SetSelected(bool selected, bool showBlocking);
+}

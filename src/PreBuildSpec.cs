@@ -1,0 +1,4 @@
+public class PreBuildSpec
+{
+    public string m_wallpaper;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WorkStation : MonoBehaviour
+{
+    public BenchSlot m_slot;
+}

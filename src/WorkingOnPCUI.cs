@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WorkingOnPCUI : MonoBehaviour
+{
+    public PowerButton powerOnButton;
+}
