@@ -41,8 +41,11 @@ public class GameController : MonoBehaviour
     {
         m_state?.OnStateExit();
         m_state = state;
-        m_state.ctrl = this;
-        m_state.OnStateEnter();
+        if (state != null)
+        {
+            state.ctrl = this;
+            state.OnStateEnter();
+        }
     }
 
     public void SetCamera(Camera camera)

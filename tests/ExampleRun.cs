@@ -12,6 +12,18 @@ using Xunit;
 /// </summary>
 public static class ExampleRun
 {
+    /// <summary>
+    /// Tests that build screens in this process get their own data, cache and Steam folders.
+    /// </summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    public static void InProcessSettings()
+    {
+        string home = NewFolder();
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(home, "data"));
+        Environment.SetEnvironmentVariable("GAME_CACHE_PATH", Path.Combine(home, "cache"));
+        Environment.SetEnvironmentVariable("STEAM_CLIENT_DIR", NewFolder());
+    }
+
     public static string NewFolder()
     {
         string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
