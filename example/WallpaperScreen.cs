@@ -118,7 +118,7 @@ public class WallpaperScreen
         s.m_select = Program.Add<Button>(tab.transform, "Select");
         s.m_warning = Program.Add<Button>(tab.transform, "ChangesWarning");
         Toggle workshopAspect = Program.Add<Toggle>(tab.transform, "PreserveAspect");
-        Wire(tab, "m_wallpaperPrefab", workshopItem, "m_wallpaperPreview", s.m_workshopPreview, "m_workshopWallpaperContainer", s.m_workshopTiles,
+        Program.Wire(tab, "m_wallpaperPrefab", workshopItem, "m_wallpaperPreview", s.m_workshopPreview, "m_workshopWallpaperContainer", s.m_workshopTiles,
             "m_selectWallpaperButton", s.m_select, "m_preserveAspectToggle", workshopAspect, "m_openWorkshopButton", s.m_openWorkshop,
             "m_warningChangesButton", s.m_warning);
 
@@ -130,13 +130,13 @@ public class WallpaperScreen
         s.m_ellipsis = Program.Add<Text>(uploading.transform, "Ellipsis");
         s.m_title = Program.Add<InputField>(form, "Title");
         s.m_description = Program.Add<InputField>(form, "Description");
-        Wire(upload, "m_uploadWorkshopLayout", s.m_uploadLayout, "m_saveAndUploadButton", s.m_saveAndUpload,
+        Program.Wire(upload, "m_uploadWorkshopLayout", s.m_uploadLayout, "m_saveAndUploadButton", s.m_saveAndUpload,
             "m_saveAndUploadText", Program.Child(form, "SaveAndUploadText"), "m_uploadingText", uploading, "m_animationText", s.m_ellipsis,
             "m_cancelWorkshopUploadButton", Program.Add<Button>(form, "Cancel"), "m_title", s.m_title, "m_description", s.m_description,
             "m_visibility", Program.Add<Dropdown>(form, "Visibility"), "m_preview", Program.Add<Image>(form, "Preview"));
         s.m_uploadLayout.SetActive(false);
 
-        Wire(app, "m_itemPrefab", item, "m_tabsContainer", tabs, "m_clientWallpaperTab", s.m_clientTab, "m_customWallpaperTab", s.m_customTab,
+        Program.Wire(app, "m_itemPrefab", item, "m_tabsContainer", tabs, "m_clientWallpaperTab", s.m_clientTab, "m_customWallpaperTab", s.m_customTab,
             "m_workshopWallpaperTab", s.m_workshopTab, "m_workshopWallpaperTabParent", workshopTabParent, "m_clientWallpaperLayout", clientLayout,
             "m_customWallpaperLayout", customLayout, "m_workshopWallpaperLayout", workshopLayout, "m_uploadWorkshopLayout", s.m_uploadLayout,
             "m_clientWallpaperContainer", s.m_tiles, "m_customWallpaperPreview", s.m_preview, "m_preserveAspect", aspect,
@@ -144,14 +144,6 @@ public class WallpaperScreen
         scene.SetActive(true);
         Program.Frames();
         return s;
-    }
-
-    private static void Wire(object target, params object[] fieldsAndValues)
-    {
-        for (int i = 0; i < fieldsAndValues.Length; i += 2)
-        {
-            Program.Wire(target, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
-        }
     }
 
     public Button[] Tiles(Transform container)
