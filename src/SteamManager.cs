@@ -159,7 +159,7 @@ public class SteamManager : MonoBehaviour
     }
     private void Start()
     {
-        if (!LocalizationManager.HasLanguageSaved)
+        if (m_bInitialized && !LocalizationManager.HasLanguageSaved)
         {
             SetLanguage(Steamworks.SteamApps.GetCurrentGameLanguage());
         }
@@ -354,7 +354,7 @@ public class SteamManager : MonoBehaviour
 
     private void OnUserStatsReceived(UserStatsReceived_t ev)
     {
-        if (ev.m_nGameID != s_appID)
+        if (ev.m_nGameID != SteamUtils.GetAppID().m_AppId)
         {
             return;
         }
@@ -370,7 +370,7 @@ public class SteamManager : MonoBehaviour
 
     private void OnUserStatsStored(UserStatsStored_t ev)
     {
-        if (ev.m_nGameID != s_appID)
+        if (ev.m_nGameID != SteamUtils.GetAppID().m_AppId)
         {
             return;
         }
@@ -384,7 +384,7 @@ public class SteamManager : MonoBehaviour
 
     private void OnUserAchievementStored(UserAchievementStored_t ev)
     { 
-        if (ev.m_nGameID != s_appID)
+        if (ev.m_nGameID != SteamUtils.GetAppID().m_AppId)
         {
             return;
         }

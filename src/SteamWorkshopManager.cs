@@ -139,6 +139,8 @@ public class SteamWorkshopManager : PCBS.Singleton<SteamWorkshopManager>
                 StartCoroutine(GetTextureFromServer(url, i));
             }
         }
+
+        SteamUGC.ReleaseQueryUGCRequest(m_UGCQueryHandle);
     }
 
     /// <summary>
@@ -163,6 +165,8 @@ public class SteamWorkshopManager : PCBS.Singleton<SteamWorkshopManager>
             {
                 previewFiles[index] = ((DownloadHandlerTexture)www.downloadHandler).texture;
             }
+
+            www.Dispose();
         }
         else
         {
@@ -195,6 +199,7 @@ public class SteamWorkshopManager : PCBS.Singleton<SteamWorkshopManager>
         else
         {
             Debug.LogError("[SteamWorkshopManager] Create Item failed: " + param.m_eResult, this);
+            onUploadItemCallback?.Invoke();
         }
 
         createItemResult = null;

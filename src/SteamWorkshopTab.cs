@@ -56,6 +56,9 @@ using UnityEngine.UI;
         private void InstantiateWorkshopItems()
         {
             DeleteWorkshopItems();
+            // The list may have changed, so the selection and its preview start over.
+            m_selectedWallpaper = default;
+            m_wallpaperPreview.gameObject.SetActive(false);
             
             Texture2D[] wallpaperPreviews = Singleton<SteamWorkshopManager>.Instance.GetPreviewTextures();
             
@@ -86,9 +89,12 @@ using UnityEngine.UI;
         private void OnSelectWallpaper()
         {
             // m_selectedWallpaper starts at 0, so selecting before clicking a tile uses the first
-            // subscribed path.
-            string wallpaperPath = Singleton<SteamWorkshopManager>.Instance.GetSubscribedItemPaths()[m_selectedWallpaper];
-            m_parentOs.SetWallpaper(wallpaperPath, m_preserveAspectToggle.isOn);
+            // subscribed path; with no subscribed items nothing is applied.
+            string[] wallpaperPaths = Singleton<SteamWorkshopManager>.Instance.GetSubscribedItemPaths();
+            if (m_selectedWallpaper < wallpaperPaths.Length)
+            {
+                m_parentOs.SetWallpaper(wallpaperPaths[m_selectedWallpaper], m_preserveAspectToggle.isOn);
+            }
         }
 
         private void OnOpenWorkshop()

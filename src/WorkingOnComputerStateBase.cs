@@ -39,11 +39,11 @@ public class WorkingOnComputerStateBase : State
         if (PCBSInput.m_toggleJobStatus.IsDown())
         {
             WorkshopController wc = WorkshopController.Get();
-            wc.m_showJobStatusInSlot = !wc.m_showJobStatusInSlot;
             WorkStation workStation = m_camera.GetComponentInParent<WorkStation>();
 
             if (wc)
             {
+                wc.m_showJobStatusInSlot = !wc.m_showJobStatusInSlot;
                 ShowJobStatus(wc.m_showJobStatusInSlot ? workStation.m_slot : null);
             }
         }

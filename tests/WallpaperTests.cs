@@ -70,6 +70,17 @@ public class WallpaperTests
     }
 
     [Fact]
+    public void AFailedCreationEndsTheUploadAndSelectWithNoItemsChangesNothing()
+    {
+        var steam = new Dictionary<string, string> { ["STEAM_CLIENT_DIR"] = ExampleRun.NewFolder() };
+        File.WriteAllText(Path.Combine(steam["STEAM_CLIENT_DIR"], "workshop"), "");
+        var (code, output) = ExampleRun.RunWith(steam, null, "workshop", s_image, "Red", "All red");
+        Assert.Equal(0, code);
+        Assert.Contains("upload form hidden: title 'Red', Save and Upload enabled, '.'; temporary files gone\nworkshop: tiles 0, preview none, changes warning hidden\n== after the upload ended", output);
+        Assert.Contains("== after a click on the first tile and Select\ntab: WorkshopTab; tiles: \ndesktop: wall_green;", output);
+    }
+
+    [Fact]
     public void AFailedUpdateDeletesTheEmptyItem()
     {
         Program.Boot();

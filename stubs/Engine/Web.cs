@@ -29,7 +29,7 @@ public class DownloadHandlerTexture : DownloadHandler
     }
 }
 
-public class UnityWebRequest
+public class UnityWebRequest : IDisposable
 {
     private readonly string m_url;
 
@@ -68,6 +68,9 @@ public class UnityWebRequest
         }
         return new UnityWebRequestAsyncOperation();
     }
+
+    /// <summary>Frees what was downloaded.</summary>
+    public void Dispose() => downloadHandler.data = null;
 }
 
 public static class UnityWebRequestTexture

@@ -59,7 +59,7 @@ internal static class Client
     private static ulong s_lastHandle;
 
     internal static bool Running => s_folder != null;
-    internal static uint AppId => uint.Parse(Setting("SteamAppId", "0"));
+    internal static uint AppId => uint.Parse(Setting("SteamAppId", "480"));
 
     internal static string Setting(string name, string fallback)
     {
@@ -346,12 +346,21 @@ public static class SteamUGC
         return true;
     }
 
-    /// <summary>Makes the next item id, with an empty item folder.</summary>
+    public static bool ReleaseQueryUGCRequest(UGCQueryHandle_t handle) => s_queries.Remove(handle.m_UGCQueryHandle);
+
+    /// <summary>Makes the next item id, with an empty item folder; fails when the folder cannot be made.</summary>
     public static SteamAPICall_t CreateItem(AppId_t nConsumerAppId, EWorkshopFileType eFileType)
     {
         ulong next = Items().Select(i => i.m_PublishedFileId).DefaultIfEmpty(0UL).Max() + 1;
         var id = new PublishedFileId_t { m_PublishedFileId = next };
-        Directory.CreateDirectory(ItemFolder(id));
+        try
+        {
+            Directory.CreateDirectory(ItemFolder(id));
+        }
+        catch (IOException)
+        {
+            return Client.PostResult(new CreateItemResult_t { m_eResult = EResult.k_EResultFail });
+        }
         return Client.PostResult(new CreateItemResult_t { m_eResult = EResult.k_EResultOK, m_nPublishedFileId = id });
     }
 
