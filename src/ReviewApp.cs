@@ -23,7 +23,7 @@ public class RankAppRow : MonoBehaviour
         row.m_score.text = score.ToString();
         // Bar fills as score over maxScore, e.g. 30 of 120 gives 0.25; a maxScore of zero makes
         // the float division yield infinity or NaN.
-        row.m_scoreBar.fillAmount = (float)score / (float)maxScore;
+        row.m_scoreBar.fillAmount = (float)score / maxScore;
         row.m_part = desc;
         return row;
     }
@@ -70,9 +70,7 @@ public class ReviewApp : MonoBehaviour
 
 	private void UpdateReviews()
 	{
-		StarRating starRating = m_starRating;
-		CareerStatus status = CareerStatus.Get();
-		starRating.SetRating(status.GetStarRating());
+		m_starRating.SetRating(CareerStatus.Get().GetStarRating());
 		// Starts at 1 so the first child of the container is kept; only review entries after it
 		// are destroyed.
 		for (int i = 1; i < m_reviewContainer.childCount; i++)
