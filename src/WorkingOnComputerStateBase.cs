@@ -128,7 +128,7 @@ public class WorkingOnComputerStateBase : State
     {
         if (m_case)
         {
-            Motherboard motherboard = m_case ? m_case.GetMotherboard() : null;
+            Motherboard motherboard = m_case.GetMotherboard();
 
             if (motherboard)
             {
