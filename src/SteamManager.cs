@@ -21,7 +21,7 @@ public class SteamManager : MonoBehaviour
 {
     // Singleton
     private static SteamManager s_instance;
-    private static bool s_EverInialized;
+    private static bool s_EverInitialized;
     private static bool s_userStatsReceived;
 
     /// <summary>
@@ -78,7 +78,7 @@ public class SteamManager : MonoBehaviour
 
         s_instance = this;
 
-        if (s_EverInialized)
+        if (s_EverInitialized)
         {
             throw new System.Exception("Tried to Initialize the SteamAPI twice in one session!");
         }
@@ -155,7 +155,7 @@ public class SteamManager : MonoBehaviour
             Debug.LogError("[Steamworks.NET] SteamUserStats.RequestCurrentStats() failed.Refer to Valve's documentation or the comment above this line for more information.", this);
         }
 
-        s_EverInialized = true;
+        s_EverInitialized = true;
     }
     private void Start()
     {
